@@ -100,7 +100,7 @@ public class GameDialogs : GSSNetworkHandlerDelegate {
 	{
 		if(a)
 		{
-		    MelrovikAds.getInterestitial("Pause");
+		    TenlogixAds.getInterestitial("Pause");
 		}
 	   paused.SetActive(a);
 	   allBG.SetActive(a);
@@ -167,11 +167,11 @@ public class GameDialogs : GSSNetworkHandlerDelegate {
 
 	// Networking calls
 	public override void NetworkCallFailure(string errorMsg) {
-		MelrovikAds.init(null);
+		TenlogixAds.init(null);
 	}
 
 	public override void NetworkCallSuccess(string data) {
-		MelrovikAds.init(data);
+		TenlogixAds.init(data);
 	
 	}
 	

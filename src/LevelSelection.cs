@@ -34,7 +34,7 @@ public class LevelSelection : GSSNetworkHandlerDelegate {
 		levelOpen = PlayerPrefs.GetInt("LevelOpen");
 	}
 	void Start () {
-		MelrovikAds.getInterestitial("GamePlay1");
+		TenlogixAds.getInterestitial("GamePlay1");
 
 		if(Application.platform == RuntimePlatform.Android)
 	    {
@@ -47,11 +47,11 @@ public class LevelSelection : GSSNetworkHandlerDelegate {
 
 	// Networking calls
 	public override void NetworkCallFailure(string errorMsg) {
-		MelrovikAds.init(null);
+		TenlogixAds.init(null);
 	}
 
 	public override void NetworkCallSuccess(string data) {
-		MelrovikAds.init(data);
+		TenlogixAds.init(data);
 	}
 	
 	// Update is called once per frame

@@ -63,7 +63,7 @@ public class TimeController : GSSNetworkHandlerDelegate {
 		// isTimeOver makes the ad request and time-up dialog fire only once per level.
 		if(timeToCompleteLevel < 0 && !isTimeOver)
 		{
-		   MelrovikAds.getInterestitial("GamePlay");
+		   TenlogixAds.getInterestitial("GamePlay");
 		   GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs>().Dia_TimesUp();
 		   isTimeOver = true;
 		}
@@ -84,11 +84,11 @@ public class TimeController : GSSNetworkHandlerDelegate {
 
 	// Networking calls
 	public override void NetworkCallFailure(string errorMsg) {
-		MelrovikAds.init(null);
+		TenlogixAds.init(null);
 	}
 
 	public override void NetworkCallSuccess(string data) {
-		MelrovikAds.init(data);
+		TenlogixAds.init(data);
 	}
 
 	

@@ -146,6 +146,7 @@ public class excavatorselectionscript : MonoBehaviour {
 				if(PlayerPrefs.GetInt("Cash")>=5000)
 				{
 					PlayerPrefs.SetInt("redtruckstatus",1);
+					buy.SetActive(false);
 					
 					PlayerPrefs.SetInt("Cash",PlayerPrefs.GetInt("Cash") - 5000);
 					
