@@ -61,11 +61,12 @@ public class excavatorselectionscript : MonoBehaviour {
 
 			if(isChanged){
 				materials[44] = mat1; 
-				isChanged = !isChanged;
 			}
 			else{
 				materials[44] = mat2;
 			}
+			isChanged = !isChanged;
+			t.transform.renderer.materials = materials;
 		}
 
 		PlayerPrefs.SetInt ("choice",1);

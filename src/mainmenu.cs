@@ -104,7 +104,8 @@ public class mainmenu : GssAdSdk.GSSNetworkHandlerDelegate {
 	   {
 				hit.collider.gameObject.GetComponent<SpriteRenderer>().color = Color.gray;
 				StartCoroutine(changecolor(hit.collider.gameObject));
-				exitClassObject.Call("ShowExitDialog");
+				if (Application.platform == RuntimePlatform.Android)
+					exitClassObject.Call("ShowExitDialog");
 		
 		}
 		

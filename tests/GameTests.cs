@@ -84,6 +84,10 @@ public class GameTests {
 		Assert.Equal(2, Logged("android: com.unity.exitdialog.MainActivity.instance().ShowExitDialog()"));
 		Game.Do("key Escape");
 		Assert.Equal(2, Logged("ad: exit ad MainMenu"));
+		Application.platform = (RuntimePlatform)0; // not Android: no exit dialog to show
+		Player.Load(0);
+		Game.Do("exit");
+		Assert.Equal(2, Logged("android: com.unity.exitdialog.MainActivity.instance().ShowExitDialog()"));
 	}
 
 	[Fact]
@@ -131,8 +135,11 @@ public class GameTests {
 	{
 		Game.Open(1);
 		excavatorselectionscript selection = Camera.main.GetComponent<excavatorselectionscript>();
+		Renderer truck = selection.t.GetComponent<Renderer>();
 		Game.Do("key return");
-		Assert.Same(selection.mat2, selection.materials[44]);
+		Assert.Same(selection.mat2, truck.materials[44]);
+		Game.Do("key return");
+		Assert.Same(selection.mat1, truck.materials[44]);
 		Assert.StartsWith("2:", Game.Do("select"));
 		Game.Open(1);
 		Assert.StartsWith("0:", Game.Do("key Escape"));
