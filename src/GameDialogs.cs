@@ -72,11 +72,9 @@ public class GameDialogs : GSSNetworkHandlerDelegate {
 	   {
 	   		PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel-1);
 	   }
-	   int a = PlayerPrefs.GetInt("Cash");
 	   // Cash gets a floor of (scene index - 2) * 1000, so scene 5 guarantees at least 3000. A
 	   // higher balance is left as it is, and this never subtracts.
-	   int b = ((Application.loadedLevel-2)*1000);
-	   if(a < b)
+	   if(PlayerPrefs.GetInt("Cash") < (Application.loadedLevel-2)*1000)
 	   {
 	   		PlayerPrefs.SetInt("Cash",(Application.loadedLevel-2)*1000);
 	   }
@@ -96,15 +94,15 @@ public class GameDialogs : GSSNetworkHandlerDelegate {
 	   
 	}
 	
-	public void Dia_Paused (bool a)
+	public void Dia_Paused (bool show)
 	{
-		if(a)
+		if(show)
 		{
 		    TenlogixAds.getInterestitial("Pause");
 		}
-	   paused.SetActive(a);
-	   allBG.SetActive(a);
-	   DisableVehControls(!a);
+	   paused.SetActive(show);
+	   allBG.SetActive(show);
+	   DisableVehControls(!show);
 	}
 	
 	//GameOver
@@ -134,11 +132,11 @@ public class GameDialogs : GSSNetworkHandlerDelegate {
 	/// Pass true to show the driving pads and false to hide them. Each end-of-level dialog passes
 	/// false.
 	/// </summary>
-	public void DisableVehControls (bool a)
+	public void DisableVehControls (bool show)
 	{
-		gearpad.SetActive(a);
-	   	breakpad.SetActive(a);
-	   	racepad.SetActive(a);
+		gearpad.SetActive(show);
+	   	breakpad.SetActive(show);
+	   	racepad.SetActive(show);
 	}
 
 	public void Btn_Main()
