@@ -4,7 +4,7 @@ using System.Collections;
 using GssAdSdk;
 
 
-public class mainmenu : GssAdSdk.GSSNetworkHandlerDelegate {
+public class mainmenu : GSSNetworkHandlerDelegate {
 	RaycastHit hit;
 	Ray ray;
 
