@@ -1,5 +1,5 @@
-// One test a job of ../shared/JOBS.md, played through the example as a player would, then the
-// rules the jobs rest on. The engine's state is static, so the tests run one at a time.
+// The game played through the example as a player would, then the rules its play rests on. The
+// engine's state is static, so the tests run one at a time.
 using System;
 using System.IO;
 using System.Linq;
